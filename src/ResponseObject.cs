@@ -1,4 +1,5 @@
 using System;
+using System.Web;
 
 
 namespace IABShared
@@ -21,12 +22,11 @@ namespace IABShared
 
         public string ToJson()
         {
-            // Only the status word differs; response and error are inserted raw, so quotes or
-            // backslashes in them yield invalid JSON.
+            // Only the status word differs.
             if (!isSuccess)
-                return "{\"status\": \"error\", \"response\": \"" + response + "\", \"error\": \"" + error + "\"}";
+                return "{\"status\": \"error\", \"response\": \"" + HttpUtility.JavaScriptStringEncode(response) + "\", \"error\": \"" + HttpUtility.JavaScriptStringEncode(error) + "\"}";
             else
-                return "{\"status\": \"success\", \"response\": \"" + response + "\", \"error\": \"" + error + "\"}";
+                return "{\"status\": \"success\", \"response\": \"" + HttpUtility.JavaScriptStringEncode(response) + "\", \"error\": \"" + HttpUtility.JavaScriptStringEncode(error) + "\"}";
         }
 
     }
